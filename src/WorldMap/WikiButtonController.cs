@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace WorldMap
+{
+    /// <summary>
+    /// World map button that opens the encyclopedia popup.
+    /// </summary>
+    public class WikiButtonController : ButtonController
+    {
+        public WikiButtonController() : base()
+        {
+        }
+
+        public override void OnClick()
+        {
+            base.OnClick();
+            UIRootController.Instance.wikiPopupController.Open();
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+namespace WorldMap
+{
+    /// <summary>
+    /// Enemy list button; index and itemIndex hold the same value, which selects the icon and size
+    /// percent.
+    /// </summary>
+    public class WikiEnemyButtonController : WikiItemButton
+    {
+        public WikiEnemyButtonController() : base()
+        {
+        }
+
+        public override void Awake()
+        {
+            base.Awake();
+            wikiItemType = WikiItemType.Enemy;
+        }
+
+        protected override void SetItemIndex()
+        {
+            base.SetItemIndex();
+            itemIndex = index;
+        }
+
+        protected override void SetSprite()
+        {
+            base.SetSprite();
+            icon.spriteName = "enemy_icon_" + itemIndex;
+        }
+
+        protected override void SetItemSelectedId()
+        {
+            base.SetItemSelectedId();
+            // The index is recorded as the enemy list's selected id for the next default
+            // selection.
+            WikiPopupManager.Instance.wikiScrollViewEnemyController.itemSelectedId = index;
+        }
+
+        protected override void SetImageSize()
+        {
+            base.SetImageSize();
+            // Enemies take their image size percent from their parameters.
+            imageSizePercent = Parameter.EnemyParameterManager.Instance.GetSizePercent(itemIndex);
+        }
+    }
+}
