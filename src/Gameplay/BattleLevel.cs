@@ -1,0 +1,9 @@
+namespace Gameplay
+{
+	public enum BattleLevel
+	{
+		Easy,
+		Normal,
+		Hard
+	}
+}

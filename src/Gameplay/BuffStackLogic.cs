@@ -1,0 +1,3 @@
+namespace Gameplay {
+  public enum BuffStackLogic { ChooseMin, ChooseMax }
+}

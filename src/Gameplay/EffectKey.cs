@@ -1,0 +1,3 @@
+namespace Gameplay {
+  public enum EffectKey { ExplosionMine, EffectBurning }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Gameplay
+{
+	public class GameplayTutorialPopupController : MonoBehaviour
+	{
+		public void Open ()
+		{
+			gameObject.SetActive (true);
+		}
+	}
+}

@@ -1,0 +1,3 @@
+namespace Gameplay {
+  public enum SpecialWeaponType { AtomicBomb, LandMine, GravityField }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace Gameplay {
+  public class TowerAttackController : MonoBehaviour {
+  }
+}

@@ -1,0 +1,7 @@
+namespace Gameplay
+{
+	public class TowerModelParameter
+	{
+		public float attackDamage, attackRangeMax, attackRangeMin, reloadTime;
+	}
+}

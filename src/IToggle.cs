@@ -1,0 +1,5 @@
+public interface IToggle
+{
+    void Selected();
+    void UnSelected();
+}

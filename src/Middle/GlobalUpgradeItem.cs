@@ -1,0 +1,10 @@
+namespace Middle
+{
+	public enum GlobalUpgradeItem
+	{
+		EarlyCall,
+		TowerDamage,
+		TowerRange,
+		TowerReload
+	}
+}

@@ -1,0 +1,6 @@
+namespace Parameter
+{
+	public class TowerUltimateParameter
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace Parameter
+{
+	public class TowersUltimateParameter_7_1 : TowerUltimateParameter
+	{
+		public int burningDamg;
+		public int burningTime;
+	}
+}

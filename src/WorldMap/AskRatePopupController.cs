@@ -1,0 +1,17 @@
+namespace WorldMap
+{
+    public class AskRatePopupController : NGUIPopupController
+    {
+        public override void Open()
+        {
+            base.Open();
+            BasicOpen();
+        }
+
+        public override void Close()
+        {
+            base.Close();
+            BasicClose();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace WorldMap
+{
+	public enum ShopItemType
+	{
+		Restore,
+		RemoveAd,
+		BuyAll,
+		Weapon,
+		Tower
+	}
+}

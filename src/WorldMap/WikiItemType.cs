@@ -1,0 +1,9 @@
+namespace WorldMap
+{
+    public enum WikiItemType
+    {
+        Tower,
+        Enemy,
+        Weapon
+    }
+}
