@@ -66,10 +66,11 @@ public static partial class GameplayScene
         var bullet7 = Bullet("Bullet7", 1);
         Set(Add<Tower7Ultimate1Bullet>(bullet7.gameObject), "bulletModel", bullet7);
 
+        // The skill towers stand ready built, as the missing in-game upgrade would leave them. Map 0 has none: there the
+        // player's first tower unlocks the wave buttons.
+        if (GameData.Instance.MapID == 0) return;
         var t5 = Tower("Tower5", 5, 3, -6, 3.5f, bullet5);
-        // The data has no tower 5 ultimate row yet: these values stand in until it does.
-        var u5 = t5.UltimateParameter as TowersUltimateParameter_7_1 ?? new TowersUltimateParameter_7_1 { burningDamg = 8, burningTime = 3000 };
-        Add<Tower5Ultimate0>(t5.gameObject).Init(u5.burningDamg, u5.burningTime);
+        Add<Tower5Ultimate0>(t5.gameObject).Init(8, 3000);
         Enemy("Fire1", 4, -6, 1.5f);
 
         Tower("Tower7", 7, 3, -1.5f, 3.5f, bullet7);

@@ -42,17 +42,17 @@ static class Program
             case "press": Engine.SetButton(true); break;
             case "release": Engine.SetButton(false); break;
             case "send":
-                var go = Find(a[1]);
-                if (a.Length < 4) go.SendMessage(a[2]);
+                var go = Find(a, a.Length - 1, out int m);
+                if (a.Length < m + 2) go.SendMessage(a[m]);
                 else
                 {
-                    var s = string.Join(" ", a.Skip(3));
+                    var s = string.Join(" ", a.Skip(m + 1));
                     go.SendMessage(a[2], int.TryParse(s, NumberStyles.Integer, inv, out var i) ? i
                         : float.TryParse(s, NumberStyles.Float, inv, out var f) ? f : (object)s);
                 }
                 break;
             case "show":
-                if (a.Length > 1) ShowObject(Find(a[1]));
+                if (a.Length > 1) ShowObject(Find(a, a.Length, out _));
                 else foreach (var o in All().Where(o => o.activeInHierarchy)) Console.WriteLine(Line(o));
                 return;
             default: throw new Exception("unknown command " + a[0]);
@@ -69,9 +69,18 @@ static class Program
         return list;
     }
 
-    static GameObject Find(string name) =>
-        All().OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name || Path(o) == name)
-        ?? throw new Exception("no object " + name);
+    // The name may hold spaces: the longest run of words after the command that names an object, ending before `end`.
+    static GameObject Find(string[] a, int end, out int next)
+    {
+        var all = All().OrderBy(o => !o.activeInHierarchy).ToList();
+        for (next = end; next > 1; next--)
+        {
+            var name = string.Join(" ", a, 1, next - 1);
+            var go = all.FirstOrDefault(o => o.name == name || Path(o) == name);
+            if (go != null) return go;
+        }
+        throw new Exception("no object " + (a.Length > 1 ? a[1] : ""));
+    }
 
     static string Path(GameObject o) => o.transform.parent == null ? o.name : Path(o.transform.parent.gameObject) + "/" + o.name;
 

@@ -19,11 +19,11 @@ public static class WorldMapScene
     static UISprite S(string name, GameObject parent, string sprite, float x = 0, float y = 0) =>
         C<UISprite>(Obj(name, parent, x, y), "spriteName", sprite);
 
-    static GameObject Button(string name, GameObject parent, GameObject target, float x, float y, params string[] messages)
+    static UIButton Button(GameObject go, GameObject target, params string[] methods)
     {
-        var go = Obj(name, parent, x, y);
-        C<ButtonController>(go, "target", target, "messages", messages);
-        return go;
+        var button = go.AddComponent<UIButton>();
+        foreach (var method in methods) button.onClick.Add(new EventDelegate(target.GetComponent<NGUIPopupController>(), method));
+        return button;
     }
 
     static GameObject Popup<T>(string name) where T : Component
@@ -99,7 +99,7 @@ public static class WorldMapScene
         shop.SetActive(false);
         shop.AddComponent<ShopPopupController>();
         C<GridShopItemController>(shop, "rowPrefab", row.GetComponent<ShopItemController>(), "grid", Obj("Grid", shop, 0, 300).transform);
-        Button("ShopClose", shop, shop, 600, 330, "OnClickCloseButton");
+        Button(Obj("ShopClose", shop, 600, 330), shop, "OnClickCloseButton");
     }
 
     static GameObject UpgradePopup()
@@ -135,11 +135,11 @@ public static class WorldMapScene
             "selectedSkillTitle", L("SkillTitle", selected, "", 0, 100), "selectedSkillDescription", L("SkillText", selected, "", 0, 60),
             "selectedSkillIcon", icon, "selectedSkillLevel1", Obj("SkillLv1", selected), "selectedSkillLevel2", Obj("SkillLv2", selected),
             "selectedSkillLevel3", Obj("SkillLv3", selected),
-            "upgradeButton", C<UIButton>(Button("UpgradeOption", go, go, 300, -200, "UpgradeCurrentOption", "RefreshUi")),
+            "upgradeButton", Button(Obj("UpgradeOption", go, 300, -200), go, "UpgradeCurrentOption", "RefreshUi"),
             "upgradeCostLabel", L("UpgradeCost", go, "", 300, -230),
-            "resetButton", C<UIButton>(Button("ResetUpgrade", go, go, 300, -300, "ResetUpgrade", "RefreshUi")),
+            "resetButton", Button(Obj("ResetUpgrade", go, 300, -300), go, "ResetUpgrade", "RefreshUi"),
             "resetCostLabel", L("ResetCost", go, "10", 300, -330));
-        Button("UpgradeHelp", go, go, 500, 330, "ShowInstruction");
+        Button(Obj("UpgradeHelp", go, 500, 330), go, "ShowInstruction");
         return go;
     }
 
@@ -157,7 +157,8 @@ public static class WorldMapScene
         {
             var tab = i == 0 ? towerTab : Obj(names[i] + "Tab", tabs, 150 * i);
             C<UISprite>(tab, "spriteName", "tab_" + i);
-            C<WikiTabController>(tab, "target", go, "messages", new[] { new[] { "OpenTowers", "OpenEnemies", "OpenWeapons" }[i] });
+            tab.AddComponent<WikiTabController>();
+            Button(tab, go, new[] { "OpenTowers", "OpenEnemies", "OpenWeapons" }[i]);
             tab.AddComponent<ToggleMemberController>();
             var list = Obj(names[i] + "List", go, -300);
             if (i == 1) list.AddComponent<UIScrollView>();

@@ -21,14 +21,12 @@ namespace Gameplay
 			TowerModel model = pool.Find (t => t.Id == id);
 			if (model) {
 				pool.Remove (model);
-				model.gameObject.SetActive (true);
 			} else {
 				model = Instantiate (towerPrefabs [id], transform);
 			}
 			model.Id = id;
-			model.enabled = false;
 			model.transform.position = transform.position;
-			TowerController[] controllers = model.GetComponentsInChildren<TowerController> ();
+			TowerController[] controllers = model.GetComponentsInChildren<TowerController> (true);
 			foreach (TowerController c in controllers) {
 				c.Initialize ();
 			}
@@ -43,7 +41,6 @@ namespace Gameplay
 			foreach (TowerController c in model.GetComponentsInChildren<TowerController> ()) {
 				c.OnReturnPool ();
 			}
-			model.gameObject.SetActive (false);
 			pool.Add (model);
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets: UIWidget, UILabel, UISprite with its UIAtlas, UIButton, UIScrollView.
+// Stand-in for NGUI's widgets: UIWidget, UILabel, UISprite with its UIAtlas, UIButton with its click events, UIScrollView.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -42,6 +42,24 @@ public class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
     public string normalSprite;
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    void OnClick()
+    {
+        if (isEnabled) foreach (var d in onClick) d.Execute();
+    }
+}
+
+[System.Serializable]
+public class EventDelegate
+{
+    public MonoBehaviour target;
+    public string methodName;
+
+    public EventDelegate() { }
+    public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
+
+    public void Execute() => target.SendMessage(methodName);
 }
 
 public class UIScrollView : MonoBehaviour { }

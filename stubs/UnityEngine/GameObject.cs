@@ -39,11 +39,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			comps.Add(c);
-			if (c is MonoBehaviour m)
-			{
-				Engine.Send(m, "Reset");
-				if (activeInHierarchy) Engine.Wake(m);
-			}
+			if (c is MonoBehaviour m && activeInHierarchy) Engine.Wake(m);
 			return c;
 		}
 
