@@ -122,4 +122,17 @@ public class WorldMapTests
         Assert.True(Go("Background2").activeSelf);
         Assert.False(Go("WikiPopup(Clone)").transform.Find("TowerList").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void EnemyListSelectsThePreviouslySelectedEnemyAgain()
+    {
+        Build(("EnemyAppeared_0", 1), ("EnemyAppeared_2", 1), ("EnemyAppeared_3", 1));
+        Send("WikiButton", "OnClick");
+        Send("EnemyTab", "OnClick");
+        Go("EnemyItems").transform.GetChild(2).gameObject.SendMessage("OnClick");
+        Send("TowerTab", "OnClick");
+        Send("EnemyTab", "OnClick");
+        Engine.Step(0.02f);
+        Assert.Equal(Parameter.EnemyParameterManager.Instance.GetEnemyName(3), Text("ItemName"));
+    }
 }

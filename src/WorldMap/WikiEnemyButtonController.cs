@@ -33,9 +33,9 @@ namespace WorldMap
         protected override void SetItemSelectedId()
         {
             base.SetItemSelectedId();
-            // The index is recorded as the enemy list's selected id for the next default
-            // selection.
-            WikiPopupManager.Instance.wikiScrollViewEnemyController.itemSelectedId = index;
+            // The button's place in the list is recorded as the enemy list's selected id for the
+            // next default selection; its index is the enemy id, which skips unseen enemies.
+            WikiPopupManager.Instance.wikiScrollViewEnemyController.itemSelectedId = System.Array.IndexOf(transform.parent.GetComponentsInChildren<WikiEnemyButtonController>(true), this);
         }
 
         protected override void SetImageSize()

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public Bounds bounds { get; }
 		public Sprite(float width, float height) => bounds = new Bounds(Vector3.zero, new Vector3(width, height));
-		public static Sprite Create(float width, float height) => new Sprite(width, height);
 	}
 
 	public class Renderer : Behaviour
@@ -35,7 +34,6 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public class Collider2D : Behaviour
@@ -44,7 +42,6 @@ namespace UnityEngine
 		public Vector2 offset;
 		internal virtual Vector2 Half => Vector2.zero;
 		internal virtual float Radius => 0;
-		public Bounds bounds => new Bounds(Center, (Half + Vector2.one * Radius) * 2);
 
 		internal Vector2 Center
 		{
@@ -91,28 +88,20 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public int playCount;
-		public bool isPlaying { get; private set; }
-		public void Play() { playCount++; isPlaying = true; }
-		public void Stop() => isPlaying = false;
+		public void Play() => playCount++;
 	}
 
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
 		public float aspect => (float)Screen.width / Screen.height;
-		public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.en);
+		public static Camera main => Engine.all.Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.en);
 		internal Bounds View => new Bounds((Vector2)transform.position, new Vector3(2 * orthographicSize * aspect, 2 * orthographicSize, 1e9f));
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
 			var c = transform.position;
 			return new Vector3(c.x + (p.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect, c.y + (p.y / Screen.height - 0.5f) * 2 * orthographicSize, c.z + p.z);
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			var c = transform.position;
-			return new Vector3(((w.x - c.x) / (2 * orthographicSize * aspect) + 0.5f) * Screen.width, ((w.y - c.y) / (2 * orthographicSize) + 0.5f) * Screen.height, w.z - c.z);
 		}
 	}
 }

@@ -21,9 +21,8 @@ namespace UnityEngine
 
 		internal class Timer
 		{
-			public float due, rate;
+			public float due;
 			public Object owner;
-			public string name;
 			public Action act;
 		}
 
@@ -31,10 +30,7 @@ namespace UnityEngine
 
 		public static void SetButton(bool down)
 		{
-			if (down != Input.held)
-			{
-				if (down) Input.down = true; else Input.up = true;
-			}
+			if (Input.held && !down) Input.up = true;
 			Input.held = down;
 		}
 
@@ -44,8 +40,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			foreach (var t in timers.Where(t => t.due <= Time.time).OrderBy(t => t.due).ToList())
 			{
-				if (!timers.Contains(t)) continue;
-				if (t.rate > 0 && !t.owner.dead) t.due += t.rate; else timers.Remove(t);
+				timers.Remove(t);
 				if (t.owner is null || !t.owner.dead) t.act();
 			}
 			foreach (var c in cos.ToArray())
@@ -63,7 +58,6 @@ namespace UnityEngine
 					if (m.on && !m.started) { m.started = any = true; Send(m, "Start"); }
 			}
 			Each("Update", m => m.on && m.started);
-			Each("LateUpdate", m => m.on && m.started);
 			LateTick?.Invoke();
 			var cam = Camera.main;
 			foreach (var r in all.ToArray().SelectMany(g => g.comps.OfType<Renderer>()).ToList())
@@ -77,7 +71,7 @@ namespace UnityEngine
 				doomed.Clear();
 				foreach (var o in d) Kill(o);
 			}
-			Input.down = Input.up = false;
+			Input.up = false;
 		}
 
 		static List<MonoBehaviour> Behaviours() => all.ToArray().SelectMany(g => g.comps.OfType<MonoBehaviour>()).ToList();
@@ -206,12 +200,11 @@ namespace UnityEngine
 			{
 				Sync(m, true);
 				Stop(m);
-				if (m.awoken) Send(m, "OnDestroy");
 			}
 			c.dead = true;
 		}
 
-		internal static T Clone<T>(T o, Transform parent, Vector3? pos, Quaternion? rot) where T : Object
+		internal static T Clone<T>(T o, Transform parent) where T : Object
 		{
 			var src = o as GameObject ?? (o as Component).gameObject;
 			var map = new Dictionary<object, object>();
@@ -219,9 +212,8 @@ namespace UnityEngine
 			root.name = src.name + "(Clone)";
 			root.self = false;
 			var rt = root.transform;
-			if (parent is null) rt.lp = pos ?? src.transform.position;
+			if (parent is null) rt.lp = src.transform.position;
 			else rt.SetParent(parent, false);
-			if (rot != null) rt.eulerAngles = rot.Value.eulerAngles;
 			foreach (var p in map) if (p.Key is Component c && !(c is Transform)) CopyFields(c, p.Value, map);
 			root.SetActive(src.self);
 			return (T)map[o];

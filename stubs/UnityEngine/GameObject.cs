@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: GameObject and Transform (positions compose by translation only).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -46,7 +45,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => comps.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
 		public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
 			Engine.Tree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.comps.OfType<T>()).ToArray();
 
@@ -60,8 +58,6 @@ namespace UnityEngine
 			return default;
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = 0)
 		{
 			bool r = false;
@@ -69,12 +65,10 @@ namespace UnityEngine
 			if (!r && options == 0) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public bool CompareTag(string tag) => this.tag == tag;
 		public static GameObject Find(string name) => Engine.all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.all.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform p;
 		internal List<Transform> ch = new List<Transform>();
@@ -86,12 +80,10 @@ namespace UnityEngine
 		public Vector3 localScale { get => ls; set => ls = value; }
 		public Vector3 lossyScale => p is null ? ls : Vector3.Scale(p.lossyScale, ls);
 		public Vector3 eulerAngles { get => e; set => e = new Vector3(N(value.x), N(value.y), N(value.z)); }
-		public Quaternion rotation { get => new Quaternion { eulerAngles = e }; set => eulerAngles = value.eulerAngles; }
 		public Transform parent { get => p; set => SetParent(value); }
 		public int childCount => ch.Count;
 		public Transform GetChild(int index) => ch[index];
 		public void Rotate(float x, float y, float z) => eulerAngles += new Vector3(x, y, z);
-		public IEnumerator GetEnumerator() => ch.ToList().GetEnumerator();
 		static float N(float a) => (a % 360 + 360) % 360;
 		static float D(float a, float b) => b == 0 ? a : a / b;
 

@@ -17,9 +17,8 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public static implicit operator bool(Object o) => !(o is null || o.dead);
 		public override string ToString() => dead ? "null" : name + " (" + GetType().FullName + ")";
-		public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null, null, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Clone(original, parent, null, null);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Clone(original, null, position, rotation);
+		public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null);
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Clone(original, parent);
 		public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
 		public static void DestroyImmediate(Object obj) => Engine.Kill(obj);
 		public static T FindObjectOfType<T>(bool includeInactive = false) where T : Object => FindObjectsOfType<T>(includeInactive).FirstOrDefault();
@@ -42,12 +41,9 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public bool CompareTag(string tag) => this.tag == tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = 0) => gameObject.SendMessage(methodName, value, options);
@@ -58,17 +54,13 @@ namespace UnityEngine
 	{
 		internal bool en = true;
 		public bool enabled { get => en; set { if (en != value) { en = value; if (this is MonoBehaviour m) Engine.Sync(m); } } }
-		public bool isActiveAndEnabled => en && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, on, started;
-		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
-		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-			Engine.timers.Add(new Engine.Timer { due = Time.time + time, rate = repeatRate, owner = this, name = methodName, act = () => Engine.Send(this, methodName) });
-		public void CancelInvoke() => Engine.timers.RemoveAll(t => (object)t.owner == this);
-		public void CancelInvoke(string methodName) => Engine.timers.RemoveAll(t => (object)t.owner == this && t.name == methodName);
+		public void Invoke(string methodName, float time) =>
+			Engine.timers.Add(new Engine.Timer { due = Time.time + time, owner = this, act = () => Engine.Send(this, methodName) });
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (!gameObject.activeInHierarchy)
@@ -81,9 +73,6 @@ namespace UnityEngine
 			Engine.Run(c);
 			return c;
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) => Engine.cos.ForEach(c => c.done |= c.e == routine);
-		public void StopAllCoroutines() => Engine.Stop(this);
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

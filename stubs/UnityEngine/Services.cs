@@ -17,23 +17,20 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static bool held, down, up;
+		internal static bool held, up;
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButton(int button) => button == 0 && held;
-		public static bool GetMouseButtonDown(int button) => button == 0 && down;
 		public static bool GetMouseButtonUp(int button) => button == 0 && up;
 	}
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 720;
 	}
 
 	public static class Debug
 	{
-		public static void Log(object message) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.WriteLine(message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
 	}
 
@@ -59,14 +56,8 @@ namespace UnityEngine
 
 		static void Put(string key, string value) { D[key] = value; Save(); }
 		public static void Save() { var x = D; File.WriteAllLines(at, x.Select(p => p.Key + "=" + p.Value)); }
-		public static bool HasKey(string key) => D.ContainsKey(key);
 		public static int GetInt(string key, int defaultValue = 0) => D.TryGetValue(key, out var v) && int.TryParse(v, NumberStyles.Integer, C, out var r) ? r : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0) => D.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, C, out var r) ? r : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => D.TryGetValue(key, out var v) ? v : defaultValue;
 		public static void SetInt(string key, int value) => Put(key, value.ToString(C));
-		public static void SetFloat(string key, float value) => Put(key, value.ToString("R", C));
-		public static void SetString(string key, string value) => Put(key, value);
-		public static void DeleteKey(string key) { D.Remove(key); Save(); }
 		public static void DeleteAll() { d = new Dictionary<string, string>(); at = Path; Save(); }
 	}
 
