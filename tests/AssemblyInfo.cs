@@ -9,6 +9,8 @@ static class TestSetup
     [ModuleInitializer]
     internal static void UseOwnPlayerPrefs()
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs"));
+        string path = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs");
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", path);
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(path);
     }
 }
