@@ -17,7 +17,6 @@ namespace Gameplay
 		public TowerModel connectedEnhancerTower;
 
 		public int Id { get; internal set; }
-		public int Level { get; private set; }
 		public bool IsBuilt { get; private set; }
 		public BuffsHolder BuffsHolder { get; } = new BuffsHolder ();
 		public TowerModelParameter OriginalParameter { get; private set; }
@@ -26,7 +25,6 @@ namespace Gameplay
 		public void StartBuild (int id, int level)
 		{
 			Id = id;
-			Level = level;
 			TowerParameter p = Singleton<TowerParameter>.Instance;
 			OriginalParameter = new TowerModelParameter {
 				attackDamage = p.GetDamage (id, level),
