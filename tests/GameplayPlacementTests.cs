@@ -2,14 +2,10 @@ using Gameplay;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class GameplayPlacementTests
 {
-    internal static void Wait(float seconds)
-    {
-        for (int n = (int)System.Math.Round(seconds / 0.02f); n > 0; n--) Engine.Step(0.02f);
-    }
-
     internal static GameObject Find(string name) => GameObject.Find(name);
 
     // Chooses a tower in the group, drags it to the screen point and releases it there.

@@ -3,6 +3,7 @@ using Gameplay;
 using UnityEngine;
 using Xunit;
 using static Combat;
+using static Play;
 
 public class GameplaySkillTests
 {

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static GameplayPlacementTests;
+using static Play;
 
 public class GameplayWaveTests
 {

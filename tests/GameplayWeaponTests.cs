@@ -1,25 +1,11 @@
-using System.Linq;
 using Gameplay;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 static class Combat
 {
-    public static GameObject Go(string name) =>
-        Object.FindObjectsOfType<Transform>(true).OrderBy(t => !t.gameObject.activeInHierarchy).First(t => t.name == name).gameObject;
-
     public static T Get<T>(string name) where T : Component => Go(name).GetComponent<T>();
-
-    public static void Send(string name, string message)
-    {
-        Go(name).SendMessage(message);
-        Engine.Step(0.02f);
-    }
-
-    public static void Wait(float seconds)
-    {
-        for (int i = (int)System.Math.Round(seconds / 0.02f); i > 0; i--) Engine.Step(0.02f);
-    }
 
     public static void Build(int weapon) => Scenes.Build("gameplay", new[] { "1", "0", weapon.ToString() });
 
@@ -60,25 +46,25 @@ public class GameplayWeaponTests
     public void MineOnRoadExplodesUnderGroundEnemyOnlyAndIsReused()
     {
         Combat.Build(1);
-        Combat.Send("Weapons", "GetLandMine");
+        Send("Weapons", "GetLandMine");
         Combat.Drop(-6, -4);
-        Assert.Equal(0, Combat.Go("SpawnMine").transform.childCount);
+        Assert.Equal(0, Go("SpawnMine").transform.childCount);
         Combat.Drop(-6, -2);
         var mine = Combat.Get<MineController>("Mine(Clone)");
         Assert.Equal("return", mine.GetComponent<Animator>().lastTrigger);
         Assert.Equal(1, mine.sourceMineSet.playCount);
-        Combat.Send("Mine(Clone)", "OnMineAvailable");
-        Combat.Wait(0.1f);
+        Send("Mine(Clone)", "OnMineAvailable");
+        Wait(0.1f);
         Assert.Equal(280, Combat.Get<EnemyModel>("Ground1").Health);
         Assert.Equal(80, Combat.Get<EnemyModel>("Ground2").Health);
         Assert.Equal(200, Combat.Get<EnemyModel>("Ground3").Health);
-        Assert.True(Combat.Go("ExplosionMine(Clone)").activeSelf);
+        Assert.True(Go("ExplosionMine(Clone)").activeSelf);
         Assert.False(mine.gameObject.activeSelf);
         Combat.Drop(2, -2);
         Assert.True(mine.gameObject.activeSelf);
-        Assert.Equal(1, Combat.Go("SpawnMine").transform.childCount);
-        Combat.Send("Mine(Clone)", "OnMineAvailable");
-        Combat.Wait(0.1f);
+        Assert.Equal(1, Go("SpawnMine").transform.childCount);
+        Send("Mine(Clone)", "OnMineAvailable");
+        Wait(0.1f);
         Assert.Equal(300, Combat.Get<EnemyModel>("Air1").Health);
         Assert.True(mine.gameObject.activeSelf);
     }

@@ -1,19 +1,10 @@
-using System.Linq;
 using Middle;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class WorldMapTests
 {
-    static GameObject Go(string name) =>
-        Object.FindObjectsOfType<Transform>(true).OrderBy(t => !t.gameObject.activeInHierarchy).First(t => t.name == name).gameObject;
-
-    static void Send(string name, string message, object arg = null)
-    {
-        if (arg == null) Go(name).SendMessage(message); else Go(name).SendMessage(message, arg);
-        Engine.Step(0.02f);
-    }
-
     static string Text(string name) => Go(name).GetComponent<UILabel>().text;
 
     static string Price(string row) => Go(row).transform.Find("PriceButton/Price").GetComponent<UILabel>().text;

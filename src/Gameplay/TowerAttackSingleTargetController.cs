@@ -6,11 +6,15 @@ namespace Gameplay {
     private BulletModel bulletPrefab;
 
     private float reloadLeft;
+    private TowerModel tower;
 
     public event System.Action<BulletModel, EnemyModel> OnFireBullet;
 
+    void Awake() {
+      tower = GetComponentInParent<TowerModel>();
+    }
+
     void Update() {
-      TowerModel tower = GetComponentInParent<TowerModel>();
       reloadLeft -= Time.deltaTime;
       if (!tower.IsBuilt || reloadLeft > 0) {
         return;
