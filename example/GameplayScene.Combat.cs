@@ -21,9 +21,7 @@ public static partial class GameplayScene
             var e = Obj("Enemy" + id, Prefabs);
             e.tag = GameData.ENEMY_TAG;
             Add<SpriteRenderer>(e).sprite = Art(0.8f, 0.8f);
-            var c = Add<CircleCollider2D>(e);
-            c.radius = 0.4f;
-            c.isTrigger = true;
+            Trigger(e, 0.4f);
             enemyPrefabs.Add(Add<EnemyModel>(e));
         }
         Set(Object.FindObjectOfType<GameplayManager>(), "enemyPrefabs", enemyPrefabs);

@@ -75,9 +75,7 @@ public static partial class GameplayScene
             var t = Obj("Tower" + i, Prefabs);
             t.tag = GameData.TOWER_TAG;
             Add<SpriteRenderer>(t).sprite = Art(2, 2);
-            var col = Add<CircleCollider2D>(t);
-            col.radius = 1;
-            col.isTrigger = true;
+            Trigger(t, 1);
             var model = Add<TowerModel>(t);
             Add<BuyTower>(t).hitGroundEffect = hit;
             var snd = t.GetComponent<TowerSoundController>();
