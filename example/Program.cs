@@ -15,15 +15,16 @@ static class Program
     {
         if (args.Length == 0 || args[0] != "gameplay" && args[0] != "worldmap")
         {
-            Console.WriteLine("usage: dotnet run --project example -- gameplay [map] [level] [weapon] | worldmap");
+            Console.WriteLine("usage: dotnet run --project example -- gameplay [map] [level] [weapon] [canvas] | worldmap");
             return 1;
         }
         Scenes.Build(args[0], args.Skip(1).ToArray());
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            line = line.Trim();
-            if (line == "" || line.StartsWith("#")) continue;
+            int hash = line.IndexOf('#');
+            line = (hash < 0 ? line : line.Substring(0, hash)).Trim();
+            if (line == "") continue;
             Console.WriteLine("> " + line);
             try { Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
             catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
@@ -47,7 +48,7 @@ static class Program
                 else
                 {
                     var s = string.Join(" ", a.Skip(m + 1));
-                    go.SendMessage(a[2], int.TryParse(s, NumberStyles.Integer, inv, out var i) ? i
+                    go.SendMessage(a[m], int.TryParse(s, NumberStyles.Integer, inv, out var i) ? i
                         : float.TryParse(s, NumberStyles.Float, inv, out var f) ? f : (object)s);
                 }
                 break;
