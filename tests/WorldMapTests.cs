@@ -26,6 +26,8 @@ public class WorldMapTests
         Send("UIRoot", "UnlockArea", 3);
         Assert.Equal("map_unlocked", Go("Map3").GetComponent<UISprite>().spriteName);
         Assert.True(UserData.Instance.GetAreaStatus(3));
+        var root = Object.FindObjectOfType<WorldMap.UIRootController>();
+        Assert.Same(root.AskRatePopupController, root.AskRatePopupController);
     }
 
     [Fact]

@@ -13,6 +13,7 @@ namespace Gameplay
 
 		[NonSerialized]
 		public bool isInRoad;
+		private int roadCount;
 
 		void Start ()
 		{
@@ -22,13 +23,14 @@ namespace Gameplay
 		public void OnTriggerExit2D (Collider2D collider)
 		{
 			if (collider.gameObject.tag == GameData.ROAD_TAG) {
-				isInRoad = false;
+				isInRoad = --roadCount > 0;
 			}
 		}
 
 		public void OnTriggerEnter2D (Collider2D collider)
 		{
 			if (collider.gameObject.tag == GameData.ROAD_TAG) {
+				roadCount++;
 				isInRoad = true;
 			}
 		}

@@ -39,7 +39,7 @@ namespace Gameplay
 			// The integer value of BattleLevel indexes missionLevelIcon, so the array needs an
 			// entry for every level.
 			icon.GetComponent<Image> ().sprite = SingletonMonoBehaviour<CanvasController>.Instance.missionLevelIcon [(int)level];
-			freeTimeStartPos = freeTimeText.transform.position;
+			freeTimeStartPos = freeTimeText.transform.localPosition;
 		}
 
 		// Update is called once per frame
@@ -169,9 +169,8 @@ namespace Gameplay
 			freeTimeText.DOKill ();
 			freeTimeText.gameObject.SetActive (false);
 			freeTimeText.transform.localScale = Vector3.one;
-			// Shifts the text 2 world units down from where the tweens left it. Scale and alpha
-			// are restored for the next bonus.
-			freeTimeText.transform.position = new Vector3 (freeTimeText.transform.position.x, freeTimeText.transform.position.y - 2f, freeTimeText.transform.position.z);
+			// Position, scale and alpha are restored for the next bonus.
+			freeTimeText.transform.localPosition = freeTimeStartPos;
 			freeTimeText.color = new Color (freeTimeText.color.r, freeTimeText.color.g, freeTimeText.color.b, 1);
 		}
 

@@ -215,13 +215,14 @@ namespace WorldMap
         {
             get
             {
-                // This getter has no null check. Every read creates a new ask-rate popup and
-                // replaces the cached reference.
-                GameObject go = (GameObject)GameObject.Instantiate(askRatePopup);
-                go.transform.parent = transform;
-                go.transform.localScale = Vector3.one;
-                this.AskRatePopupController = go.GetComponent<AskRatePopupController>();
-                isAskRatePopupExist = true;
+                if (_askRatePopupController == null)
+                {
+                    GameObject go = (GameObject)GameObject.Instantiate(askRatePopup);
+                    go.transform.parent = transform;
+                    go.transform.localScale = Vector3.one;
+                    this.AskRatePopupController = go.GetComponent<AskRatePopupController>();
+                    isAskRatePopupExist = true;
+                }
                 return _askRatePopupController;
             }
             set
