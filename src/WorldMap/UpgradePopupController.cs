@@ -81,10 +81,6 @@ namespace WorldMap
         /// </summary>
         private int starsRemained;
 
-        public UpgradePopupController() : base()
-        {
-        }
-
         public override void Open()
         {
             base.Open();

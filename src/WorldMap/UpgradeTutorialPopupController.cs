@@ -7,10 +7,6 @@ namespace WorldMap
     /// </summary>
     public class UpgradeTutorialPopupController : NGUIPopupController
     {
-        public UpgradeTutorialPopupController() : base()
-        {
-        }
-
         public override void Open()
         {
             base.Open();

@@ -7,10 +7,6 @@ namespace WorldMap
     /// </summary>
     public class WikiButtonController : ButtonController
     {
-        public WikiButtonController() : base()
-        {
-        }
-
         public override void OnClick()
         {
             base.OnClick();

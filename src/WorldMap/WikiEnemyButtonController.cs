@@ -8,10 +8,6 @@ namespace WorldMap
     /// </summary>
     public class WikiEnemyButtonController : WikiItemButton
     {
-        public WikiEnemyButtonController() : base()
-        {
-        }
-
         public override void Awake()
         {
             base.Awake();

@@ -21,10 +21,6 @@ namespace WorldMap
         private Color selectedColor = Color.white;
         private Color unSelectedColor = new Color(1, 1, 1, 0.5f);
 
-        public WikiItemButton() : base()
-        {
-        }
-
         public virtual void Awake()
         {
 

@@ -13,10 +13,6 @@ namespace WorldMap
         public WikiScrollViewWeaponController wikiScrollViewWeaponController;
         public WikiItemContentController wikiItemContentController;
 
-        public WikiPopupManager() : base()
-        {
-        }
-
         void Start()
         {
 

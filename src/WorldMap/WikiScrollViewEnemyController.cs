@@ -12,10 +12,6 @@ namespace WorldMap
     {
         UIScrollView uIScrollView;
 
-        public WikiScrollViewEnemyController() : base()
-        {
-        }
-
         void Awake()
         {
             uIScrollView = GetComponent<UIScrollView>();

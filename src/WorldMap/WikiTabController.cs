@@ -12,10 +12,6 @@ namespace WorldMap
 
         private float deltaTimeEffect = 0.2f;
 
-        public WikiTabController() : base()
-        {
-        }
-
         void Start()
         {
             buttonImage = GetComponent<UISprite>();

@@ -7,10 +7,6 @@ namespace WorldMap
     /// </summary>
     public class WikiTowerButtonController : WikiItemButton
     {
-        public WikiTowerButtonController() : base()
-        {
-        }
-
         public override void Awake()
         {
             base.Awake();

@@ -8,10 +8,6 @@ namespace WorldMap
     /// </summary>
     public class WikiWeaponButtonController : WikiItemButton
     {
-        public WikiWeaponButtonController() : base()
-        {
-        }
-
         public override void Awake()
         {
             base.Awake();
