@@ -19,7 +19,7 @@ namespace Gameplay
 		GameplayTutorialPopupController gameplayTutorialPopupController {
 			get {
 				if (_gameplayTutorialPopupController == null) {
-					GameObject go = (GameObject)GameObject.Instantiate (gameplayTutorial);
+					GameObject go = GameObject.Instantiate (gameplayTutorial);
 					go.transform.parent = transform;
 					go.transform.localScale = Vector3.one;
 					_gameplayTutorialPopupController = go.GetComponent<GameplayTutorialPopupController> ();

@@ -76,7 +76,7 @@ namespace WorldMap
                 // scale is reset to one afterwards.
                 if (_upgradePopupController == null)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(upgrade);
+                    GameObject go = GameObject.Instantiate(upgrade);
                     go.transform.parent = transform;
                     go.transform.localScale = Vector3.one;
                     _upgradePopupController = go.GetComponent<UpgradePopupController>();
@@ -96,7 +96,7 @@ namespace WorldMap
             {
                 if (_missionPopupController == null)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(panelMission);
+                    GameObject go = GameObject.Instantiate(panelMission);
                     go.transform.parent = transform;
                     go.transform.localScale = Vector3.one;
                     _missionPopupController = go.GetComponent<MissionPopupController>();
@@ -116,7 +116,7 @@ namespace WorldMap
             {
                 if (_upgradeTutorialPopupController == null)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(upgradeTutorial);
+                    GameObject go = GameObject.Instantiate(upgradeTutorial);
                     go.transform.parent = transform;
                     go.transform.localScale = Vector3.one;
                     _upgradeTutorialPopupController = go.GetComponent<UpgradeTutorialPopupController>();
@@ -136,7 +136,7 @@ namespace WorldMap
             {
                 if (_helpPopupController == null)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(helpPopup);
+                    GameObject go = GameObject.Instantiate(helpPopup);
                     go.transform.parent = transform;
                     go.transform.localScale = Vector3.one;
                     _helpPopupController = go.GetComponent<HelpPopupController>();
@@ -157,7 +157,7 @@ namespace WorldMap
             {
                 if (_mapLevelPopupController == null)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(maplevel);
+                    GameObject go = GameObject.Instantiate(maplevel);
                     go.transform.parent = transform;
                     go.transform.localScale = Vector3.one;
                     _mapLevelPopupController = go.GetComponent<MapLevelPopupController>();
@@ -177,7 +177,7 @@ namespace WorldMap
             {
                 if (_wikiPopupController == null)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(wiki);
+                    GameObject go = GameObject.Instantiate(wiki);
                     go.transform.parent = transform;
                     go.transform.localScale = Vector3.one;
                     _wikiPopupController = go.GetComponent<WikiPopupController>();
@@ -197,7 +197,7 @@ namespace WorldMap
             {
                 if (_settingPopupController == null)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(settingPopup);
+                    GameObject go = GameObject.Instantiate(settingPopup);
                     go.transform.parent = transform;
                     go.transform.localScale = Vector3.one;
                     _settingPopupController = go.GetComponent<SettingPopupController>();
@@ -217,7 +217,7 @@ namespace WorldMap
             {
                 if (_askRatePopupController == null)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(askRatePopup);
+                    GameObject go = GameObject.Instantiate(askRatePopup);
                     go.transform.parent = transform;
                     go.transform.localScale = Vector3.one;
                     this.AskRatePopupController = go.GetComponent<AskRatePopupController>();

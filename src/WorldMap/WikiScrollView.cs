@@ -44,7 +44,7 @@ namespace WorldMap
 
             for (int i = 1; i < itemsCount; i++)
             {
-                GameObject itemButtonClone = (GameObject)Instantiate(item0.gameObject);
+                GameObject itemButtonClone = Instantiate(item0.gameObject);
 
                 itemButtonClone.transform.parent = item0.transform.parent;
                 itemButtonClone.transform.localScale = item0.transform.localScale;
@@ -75,7 +75,7 @@ namespace WorldMap
 
             for (int i = 1; i < itemsCount; i++)
             {
-                GameObject itemButtonClone = (GameObject)Instantiate(item0.gameObject);
+                GameObject itemButtonClone = Instantiate(item0.gameObject);
 
                 itemButtonClone.transform.parent = item0.transform.parent;
                 itemButtonClone.transform.localScale = item0.transform.localScale;
