@@ -175,8 +175,7 @@ namespace Gameplay
             // (int)(60 * 25 / 100) = 15, for 75. The buff share is truncated.
             bonusMoney = Config.Instance.EarlyCallMoney * freeTime;
             bonusMoney += (int)((bonusMoney * GlobalBuff.Instance.GetValue(GlobalUpgradeItem.EarlyCall)) / 100f);
-            var textSring = string.Format("+{0}", bonusMoney);
-            textBonusMoney.text = textSring;
+            textBonusMoney.text = string.Format("+{0}", bonusMoney);
             bonusMoneyObject.SetActive(true);
             // The label is placed at the clicked button's bonus position, and the money is added
             // at once.

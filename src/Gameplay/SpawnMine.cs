@@ -28,9 +28,8 @@ namespace Gameplay
 				controller = minePooling [minePooling.Count - 1];
 				minePooling.Remove (controller);
 			} else {
-				MineController mineManager = Instantiate (minePrefabs) as MineController;
-				mineManager.gameObject.transform.SetParent (this.transform);
-				controller = mineManager;
+				controller = Instantiate (minePrefabs);
+				controller.gameObject.transform.SetParent (this.transform);
 			}
 			mineUsing.Add (controller);
 			return controller;
@@ -51,9 +50,9 @@ namespace Gameplay
 		public void Reload ()
 		{
 			// Only active mines are returned, so mines already pooled are not pushed again.
-			foreach (MineController mineManager in mineUsing) {
-				if (mineManager.gameObject.activeSelf) {
-					mineManager.ReturnPool ();
+			foreach (MineController mine in mineUsing) {
+				if (mine.gameObject.activeSelf) {
+					mine.ReturnPool ();
 				}
 			}
 		}

@@ -31,15 +31,13 @@ namespace Gameplay {
       if (!BurningEffectManager.Instance.CheckIfEnemyIsInList(enemy)) {
         BurningEffectManager.Instance.PushEnemyIntoListActivation(enemy);
         BurningEffect();
-        bool replaceDebuff = false;
         // burningTime is in milliseconds and the buff takes seconds. For example, 3000 becomes 3.
-        enemy.BuffsHolder.AddBuff(buffKey, new Buff(replaceDebuff, burningDamg, burningTime / 1000f), BuffStackLogic.ChooseMin, BuffStackLogic.ChooseMin);
+        enemy.BuffsHolder.AddBuff(buffKey, new Buff(false, burningDamg, burningTime / 1000f), BuffStackLogic.ChooseMin, BuffStackLogic.ChooseMin);
       }
     }
 
     private void BurningEffect() {
-      EffectsController effectBurning = null;
-      effectBurning = EffectSpawner.Instance.Spawn(EffectKey.EffectBurning);
+      EffectsController effectBurning = EffectSpawner.Instance.Spawn(EffectKey.EffectBurning);
       if (effectBurning != null) {
         effectBurning.GetComponent<EffectBurningController>().Init(enemy, burningTime);
       }

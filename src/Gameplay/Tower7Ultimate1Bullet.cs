@@ -32,8 +32,7 @@ namespace Gameplay {
     }
 
     private void BurningEffect(EnemyModel enemy, float burningTime) {
-      EffectsController effectBurning = null;
-      effectBurning = EffectSpawner.Instance.Spawn(EffectKey.EffectBurning);
+      EffectsController effectBurning = EffectSpawner.Instance.Spawn(EffectKey.EffectBurning);
       if (effectBurning != null) {
         effectBurning.GetComponent<EffectBurningController>().Init(enemy, burningTime);
       }
