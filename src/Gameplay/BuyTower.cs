@@ -110,9 +110,8 @@ namespace Gameplay
 		{
 			if (!availableTag.Contains (col.tag)) {
 				isAvailable = false;
-				if (col.tag == "tower") {
-					// Touching a placed tower also shows that tower's size. The tag is compared as
-					// the literal "tower".
+				if (col.tag == GameData.TOWER_TAG) {
+					// Touching a placed tower also shows that tower's size.
 					col.gameObject.GetComponent<TowerModel> ().ShowSize (true);
 				}
 			}

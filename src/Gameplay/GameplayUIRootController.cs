@@ -45,7 +45,7 @@ namespace Gameplay
 		{
 			// The tutorial is shown only for map 0, battle level 0, and only once per instance of
 			// this controller.
-			return (GameData.Instance.MapID == 0 && (int)GameData.Instance.BattleLevel == 0 && !isOpened);
+			return (GameData.Instance.MapID == 0 && GameData.Instance.BattleLevel == BattleLevel.Easy && !isOpened);
 		}
 
 		public void OpenTutorialPanel()

@@ -47,7 +47,7 @@ namespace Gameplay
 
 		private void SetValue ()
 		{
-			int id = 1;
+			int id = (int)SpecialWeaponType.LandMine;
 			damage = Singleton<WeaponParameter>.Instance.GetWeaponDamage (id);
 			// Range is divided by 100, so a range of 150 gives a blast radius of 1.5 units.
 			aoe = Singleton<WeaponParameter>.Instance.GetWeaponRange (id) / 100f;

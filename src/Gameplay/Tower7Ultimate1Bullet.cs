@@ -14,7 +14,7 @@ namespace Gameplay {
 
     private float damage;
     private float damageDuration;
-    private string burningBuffKey = "Burning";
+    private string burningBuffKey = EnemyModel.BURNING;
 
     public void Awake() {
       bulletModel.onDamageAoe += BulletModel_onDamageAoe;
