@@ -65,7 +65,7 @@ namespace WorldMap
         /// Clones take ids from GetListItemsIds, and that list must hold at least as many entries
         /// as GetItemsCount returns.
         /// </summary>
-        public void GenerateItemsButton2()
+        public void GenerateItemsButtonFromIds()
         {
             List<int> itemIds = GetListItemsIds();
             item0.Init(0);
@@ -101,7 +101,7 @@ namespace WorldMap
                 }
                 else
                 {
-                    GenerateItemsButton2();
+                    GenerateItemsButtonFromIds();
                 }
 
             }
